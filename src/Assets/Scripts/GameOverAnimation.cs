@@ -36,6 +36,6 @@ public class GameOverAnimation : MonoBehaviour
 
         // Espera antes de redirigir
         yield return new WaitForSeconds(delayBeforeRedirect);
-        SceneManager.LoadScene("MainMenu"); // Asegúrate de tener una escena llamada "MainMenu"
+        SceneManager.LoadScene("MenuInicial"); // Asegúrate de tener una escena llamada "MenuInicial"
     }
 }
