@@ -20,7 +20,8 @@ public abstract class Play
         Time.timeScale = 1f;
         Program.Run("axis 0");
         SceneManager.LoadScene(scene);
-        PlayerLoop.Frame(Program.FrameTime);
+        PlayerLoop.Frame(Program.FrameTime); // the scene loads at this frame's end
+        PlayerLoop.Frame(Program.FrameTime); // and starts in this one
     }
 
     protected static void Run(params string[] lines)
