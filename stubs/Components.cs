@@ -46,8 +46,15 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
 
-        public void PlayOneShot(AudioClip clip) =>
-            Console.WriteLine("Sound " + clip.name + ", volume " + volume.ToString(CultureInfo.InvariantCulture));
+        // A sound is heard at the end of the frame, unless its source's object is destroyed in that frame.
+        public void PlayOneShot(AudioClip clip) => PlayerLoop.sounds.Add((gameObject, Line(clip, volume)));
+
+        // Plays from an object of its own, so no caller's destroy cuts it off.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) =>
+            PlayerLoop.sounds.Add((null, Line(clip, volume)));
+
+        private static string Line(AudioClip clip, float volume) =>
+            "Sound " + clip.name + ", volume " + volume.ToString(CultureInfo.InvariantCulture);
     }
 
     public class Animator : Behaviour

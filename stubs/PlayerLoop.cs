@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly HashSet<GameObject> destroyed = new HashSet<GameObject>();
+        internal static readonly List<(GameObject, string)> sounds = new List<(GameObject, string)>();
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         internal static List<T> Live<T>() where T : Component =>
@@ -32,7 +33,7 @@ namespace UnityEngine
             }
         }
 
-        // One frame: Start, physics, Update, coroutines and invokes, LateUpdate, then destroys and a scene load.
+        // One frame: Start, physics, Update, coroutines and invokes, LateUpdate, then sounds, destroys and a scene load.
         public static void Frame(float seconds)
         {
             Time.frameCount++;
@@ -46,6 +47,9 @@ namespace UnityEngine
             foreach (Behaviour behaviour in Live<Behaviour>()) Send(behaviour, "Update");
             foreach (MonoBehaviour script in Live<MonoBehaviour>()) script.Tick();
             foreach (Behaviour behaviour in Live<Behaviour>()) Send(behaviour, "LateUpdate");
+            foreach ((GameObject source, string line) in sounds)
+                if (source == null || !destroyed.Contains(source)) Console.WriteLine(line);
+            sounds.Clear();
             objects.RemoveAll(destroyed.Contains);
             destroyed.Clear();
             Input.keysDown.Clear();

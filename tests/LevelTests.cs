@@ -156,6 +156,8 @@ public class LevelTests : Play
         Run("key Escape", "wait 0.5");
         Assert.False(pause.MenuPausa.activeSelf);
         Assert.InRange(Player.position.x, 2.4f, 2.6f);
+        Run("key Escape", "click PauseManager.OpenOptions", "key Escape");
+        Assert.False(pause.OptionsMenuPanel.activeSelf);
         Run("key Escape", "click PauseManager.ExitToGameOver");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("GameOverScene", Scene);

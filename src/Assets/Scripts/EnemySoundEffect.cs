@@ -21,7 +21,7 @@ public class EnemySoundEffect : MonoBehaviour
     {
         if (dieAudioSource != null && dieClip != null)
         {
-            dieAudioSource.PlayOneShot(dieClip);
+            AudioSource.PlayClipAtPoint(dieClip, transform.position, dieAudioSource.volume);
         }
     }
 }

@@ -38,6 +38,7 @@ public class PauseManager : MonoBehaviour
     {
         // Reanudar el juego
         MenuPausa.SetActive(false);
+        OptionsMenuPanel.SetActive(false);
         Time.timeScale = 1f; // Reanudar el tiempo
         isPaused = false;
     }

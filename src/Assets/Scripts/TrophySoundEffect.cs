@@ -26,7 +26,7 @@ public class TrophySoundEffect : MonoBehaviour
     {
         if (trophyAudioSource != null && trophyClip != null)
         {
-            trophyAudioSource.PlayOneShot(trophyClip); // Reproducir el clip del trofeo
+            AudioSource.PlayClipAtPoint(trophyClip, transform.position, trophyAudioSource.volume); // Reproducir el clip del trofeo
         }
         else
         {
