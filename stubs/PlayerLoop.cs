@@ -33,7 +33,7 @@ namespace UnityEngine
             }
         }
 
-        // One frame: Start, physics, Update, coroutines and invokes, LateUpdate, then sounds, destroys and a scene load.
+        // One frame: Start, physics, Update, coroutines and invokes, LateUpdate, then destroys, a scene load and sounds.
         public static void Frame(float seconds)
         {
             Time.frameCount++;
@@ -47,13 +47,13 @@ namespace UnityEngine
             foreach (Behaviour behaviour in Live<Behaviour>()) Send(behaviour, "Update");
             foreach (MonoBehaviour script in Live<MonoBehaviour>()) script.Tick();
             foreach (Behaviour behaviour in Live<Behaviour>()) Send(behaviour, "LateUpdate");
+            objects.RemoveAll(destroyed.Contains);
+            Input.keysDown.Clear();
+            SceneManager.Switch();
             foreach ((GameObject source, string line) in sounds)
                 if (source == null || !destroyed.Contains(source)) Console.WriteLine(line);
             sounds.Clear();
-            objects.RemoveAll(destroyed.Contains);
             destroyed.Clear();
-            Input.keysDown.Clear();
-            SceneManager.Switch();
         }
 
         // Bodies move by their velocity and fall onto the ground at y = 0; boxes that start to overlap are reported.
@@ -150,6 +150,7 @@ namespace UnityEngine.SceneManagement
             int index = pending.Value;
             pending = null;
             PlayerLoop.objects.Clear();
+            PlayerLoop.sounds.Clear(); // the old scene's sources are gone with it
             active = new Scene { name = buildSettings[index].name, buildIndex = index };
             buildSettings[index].build();
         }
